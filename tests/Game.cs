@@ -52,4 +52,31 @@ static class Game
 		Rect r = RectOf(text);
 		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}");
 	}
+
+	/// <summary>The task on screen, e.g. "3 + 4 =" or "10 = 8 + ?".</summary>
+	public static string Task() => Labels().First(t => t.EndsWith(" =") || t.EndsWith("?"));
+
+	/// <summary>The answer fields: the labels drawn between the task and the cancel button.</summary>
+	public static Drawing[] Fields()
+	{
+		Drawing[] labels = EngineLoop.Drawn.Where(d => d.kind == "label").ToArray();
+		int task = Array.FindIndex(labels, d => d.text == Task());
+		int cancel = Array.FindIndex(labels, d => d.text == "Cancel");
+		return labels[(task + 1)..cancel];
+	}
+
+	public static int Solution(string task)
+	{
+		string[] w = task.Split(' ');
+		int x = int.Parse(w[0]), y = int.Parse(w[2]);
+		return w[1] switch { "+" => x + y, "-" => x - y, "x" => x * y, ":" => x / y, _ => x - y };
+	}
+
+	/// <summary>Taps the right or a wrong field; then (next) waits out the feedback pause.</summary>
+	public static void Answer(bool right, bool next = true)
+	{
+		string solution = Solution(Task()).ToString();
+		Rect r = Fields().First(f => (f.text == solution) == right).rect;
+		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", next ? "wait 1.1" : "show");
+	}
 }

@@ -986,7 +986,6 @@ public class mathe_trainer : MonoBehaviour
 		werbung.Show_Werbung(true);
 		// The field starts with the last name entered, or is empty the first time.
 		mathe_trainer.eintrag_name = PlayerPrefs.GetString("eintrag_name", string.Empty);
-		mathe_trainer.eintrag_punkte = UnityEngine.Random.Range(10000, 99999);
 		mathe_trainer.modus = 42;
 	}
 

@@ -136,7 +136,16 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text)
 		{
-			drawn.Add(new Drawing { kind = "label", rect = position, text = text ?? string.Empty });
+			Record("label", position, text ?? string.Empty);
+		}
+
+		/// <summary>What GUI.color makes fully transparent is not seen, so not recorded.</summary>
+		private static void Record(string kind, Rect position, string text)
+		{
+			if (color.a > 0)
+			{
+				drawn.Add(new Drawing { kind = kind, rect = position, text = text });
+			}
 		}
 
 		public static void DrawTexture(Rect position, Texture2D image)
@@ -146,7 +155,7 @@ namespace UnityEngine
 				Debug.LogWarning("GUI.DrawTexture: texture is null");
 				return;
 			}
-			drawn.Add(new Drawing { kind = "texture", rect = position, text = image.name });
+			Record("texture", position, image.name);
 		}
 
 		/// <summary>Returns text with what was typed this frame, cut to maxLength.</summary>
@@ -157,7 +166,7 @@ namespace UnityEngine
 			{
 				text = text.Substring(0, maxLength);
 			}
-			drawn.Add(new Drawing { kind = "field", rect = position, text = text });
+			Record("field", position, text);
 			return text;
 		}
 	}

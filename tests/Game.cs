@@ -79,4 +79,11 @@ static class Game
 		Rect r = Fields().First(f => (f.text == solution) == right).rect;
 		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", next ? "wait 1.1" : "show");
 	}
+
+	/// <summary>Taps the centre of the index-th texture of that name in the last frame.</summary>
+	public static void TapImage(string name, int index = 0)
+	{
+		Rect r = EngineLoop.Drawn.Where(d => d.text == name).ElementAt(index).rect;
+		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", "show");
+	}
 }

@@ -7,7 +7,7 @@ public class StartTests
 	public void StartsToTheMenuInTheSystemLanguageAndTheQuitButtonEndsIt()
 	{
 		Game.Start("de_DE.UTF-8");
-		Assert.Equal(new[] { "Einzelspiel", "Training", "Bestenliste", "Einstellungen", "Beenden" }, Game.Labels());
+		Assert.Equal(new[] { "Einzelspiel", "Online-Spiel", "Training", "Bestenliste", "Einstellungen", "Beenden" }, Game.Labels());
 		Game.Tap("Beenden");
 		Assert.False(EngineLoop.Running);
 	}

@@ -251,6 +251,12 @@ public class mathe_trainer : MonoBehaviour
 				utils.Init_FX();
 				this.Init_Game_Setup();
 			}
+			if (utils.MausRect(GuiManager.GetRect("button_online")))
+			{
+				UnityEngine.Debug.Log("online game");
+				utils.Init_FX();
+				this.Init_Online_Game();
+			}
 			if (utils.MausRect(GuiManager.GetRect("button_training")))
 			{
 				UnityEngine.Debug.Log("training");
@@ -285,6 +291,7 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
 		GUI.Label(GuiManager.GetRect("button_single"), Language.SINGLE_GAME);
+		GUI.Label(GuiManager.GetRect("button_online"), Language.ONLINE_GAME);
 		GUI.Label(GuiManager.GetRect("button_training"), Language.TRAINING);
 		GUI.Label(GuiManager.GetRect("button_highscores"), Language.HIGHSCORES);
 		GUI.Label(GuiManager.GetRect("button_setup"), Language.SETUP);

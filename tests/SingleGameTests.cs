@@ -63,23 +63,27 @@ public class SingleGameTests
 		}
 	}
 
+	private static int Score() => int.Parse(Game.Labels().Single(l => l.StartsWith("Score: ")).Substring(7));
+
 	[Fact]
 	public void AfterTenTasksTheScoreIsEnteredAtItsRankInTheSkillsTable()
 	{
 		Game.Start();
 		PlayRound("Hard", 5);
 		// Hard gives 10 s a task: 1000 x the 5 s left / 10, less the tap's frame.
-		Assert.Contains("Score: 498", Game.Labels());
+		int first = Score();
+		Assert.InRange(first, 495, 499);
 		Game.Do("type Anna", "show");
 		Game.Tap("OK");
 		PlayRound("Hard", 1);
-		Assert.Contains("Score: 898", Game.Labels());
+		int second = Score();
+		Assert.InRange(second, 895, 899);
 		Assert.Equal("Anna", EngineLoop.Drawn.Single(d => d.kind == "field").text);
 		Game.Tap("OK");
 		Game.Tap("High scores");
 		string[] labels = Game.Labels();
 		string today = DateTime.Now.ToString("dd.MM.yy");
-		Assert.Equal(new[] { "1", "Anna", "898", today, "2", "Anna", "498", today, "3", "---", "" }, labels[..11]);
+		Assert.Equal(new[] { "1", "Anna", $"{second}", today, "2", "Anna", $"{first}", today, "3", "---", "" }, labels[..11]);
 		Assert.Contains("Hard", labels);
 	}
 

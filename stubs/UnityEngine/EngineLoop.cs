@@ -20,13 +20,14 @@ namespace UnityEngine
 		/// <summary>False once the game has called Application.Quit.</summary>
 		public static bool Running => !Application.quitting;
 
-		/// <summary>Makes root the whole scene, then calls every component's Awake, then every Start.</summary>
+		/// <summary>
+		/// Makes root the whole scene, then calls every component's Awake, then every Start. Game time
+		/// goes on from the last scene, as it does in Unity.
+		/// </summary>
 		public static void Load(GameObject root)
 		{
 			GameObject.scene.RemoveAll(g => g != root);
 			Application.quitting = false;
-			frame = 0;
-			Time.time = 0;
 			Call("Awake");
 			Call("Start");
 		}

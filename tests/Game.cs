@@ -86,4 +86,21 @@ static class Game
 		Rect r = EngineLoop.Drawn.Where(d => d.text == name).ElementAt(index).rect;
 		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", "show");
 	}
+
+	/// <summary>What the game logged while the action ran.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter output = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(output);
+		}
+		return log.ToString();
+	}
 }

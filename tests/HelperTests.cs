@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,23 +39,10 @@ public class HelperTests
 	public void AmbientSoundLoopsOnlyWhenSoundIsOn()
 	{
 		Game.Start();
-		TextWriter output = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			utils.Ambiente("click");
-			Assert.Contains("sound: sound/click (loop)", log.ToString());
-			log.GetStringBuilder().Clear();
-			utils.sound_an = false;
-			utils.Set_Sound();
-			utils.Ambiente("click");
-			Assert.Equal(string.Empty, log.ToString());
-		}
-		finally
-		{
-			Console.SetOut(output);
-		}
+		Assert.Contains("sound: sound/click (loop)", Game.Log(() => utils.Ambiente("click")));
+		utils.sound_an = false;
+		utils.Set_Sound();
+		Assert.Equal(string.Empty, Game.Log(() => utils.Ambiente("click")));
 	}
 
 	[Fact]

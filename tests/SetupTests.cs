@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -63,29 +62,16 @@ public class SetupTests
 	public void SoundIsSwitchedKeptAndTheClickPlaysOnlyWhenOn()
 	{
 		Game.Start();
-		TextWriter output = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Game.Tap("Setup");
-			Game.Tap("Sound");
-			Assert.Equal(Game.RectOf("Sound on"), Game.RectOf("gui_1/sound_marker"));
-			Assert.Contains("sound: sound/click", log.ToString());
-			Game.Tap("Sound off");
-			Assert.Equal(Game.RectOf("Sound off"), Game.RectOf("gui_1/sound_marker"));
-			log.GetStringBuilder().Clear();
-			Game.Tap("Back");
-			Game.Start(keepSettings: true);
-			Game.Tap("Setup");
-			Game.Tap("Sound");
-			Assert.Equal(Game.RectOf("Sound off"), Game.RectOf("gui_1/sound_marker"));
-			Assert.DoesNotContain("sound: sound/click", log.ToString());
-		}
-		finally
-		{
-			Console.SetOut(output);
-		}
+		Game.Tap("Setup");
+		Assert.Contains("sound: sound/click", Game.Log(() => Game.Tap("Sound")));
+		Assert.Equal(Game.RectOf("Sound on"), Game.RectOf("gui_1/sound_marker"));
+		Game.Tap("Sound off");
+		Assert.Equal(Game.RectOf("Sound off"), Game.RectOf("gui_1/sound_marker"));
+		Assert.DoesNotContain("sound: ", Game.Log(() => Game.Tap("Back")));
+		Game.Start(keepSettings: true);
+		Game.Tap("Setup");
+		Game.Tap("Sound");
+		Assert.Equal(Game.RectOf("Sound off"), Game.RectOf("gui_1/sound_marker"));
 	}
 
 	[Fact]

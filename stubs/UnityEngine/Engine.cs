@@ -26,7 +26,6 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		public GameObject gameObject;
 	}
 
 	public class Behaviour : Component
@@ -61,7 +60,6 @@ namespace UnityEngine
 
 		private Component Add(Component component)
 		{
-			component.gameObject = this;
 			component.name = name;
 			components.Add(component);
 			return component;

@@ -46,12 +46,11 @@ static class Game
 
 	public static Rect RectOf(string text) => EngineLoop.Drawn.Last(d => d.text == text).rect;
 
+	/// <summary>Taps the centre of the rect; the tap's frame draws the screen it leads to.</summary>
+	public static void TapAt(Rect r) => Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}");
+
 	/// <summary>Taps the centre of what the last frame drew with this text.</summary>
-	public static void Tap(string text)
-	{
-		Rect r = RectOf(text);
-		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}");
-	}
+	public static void Tap(string text) => TapAt(RectOf(text));
 
 	/// <summary>The task on screen, e.g. "3 + 4 =" or "10 = 8 + ?".</summary>
 	public static string Task() => Labels().First(t => t.EndsWith(" =") || t.EndsWith("?"));
@@ -60,7 +59,8 @@ static class Game
 	public static Drawing[] Fields()
 	{
 		Drawing[] labels = EngineLoop.Drawn.Where(d => d.kind == "label").ToArray();
-		int task = Array.FindIndex(labels, d => d.text == Task());
+		string text = Task();
+		int task = Array.FindIndex(labels, d => d.text == text);
 		int cancel = Array.FindIndex(labels, d => d.text == "Cancel");
 		return labels[(task + 1)..cancel];
 	}
@@ -76,16 +76,15 @@ static class Game
 	public static void Answer(bool right, bool next = true)
 	{
 		string solution = Solution(Task()).ToString();
-		Rect r = Fields().First(f => (f.text == solution) == right).rect;
-		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", next ? "wait 1.1" : "show");
+		TapAt(Fields().First(f => (f.text == solution) == right).rect);
+		if (next)
+		{
+			Do("wait 1.1");
+		}
 	}
 
 	/// <summary>Taps the centre of the index-th texture of that name in the last frame.</summary>
-	public static void TapImage(string name, int index = 0)
-	{
-		Rect r = EngineLoop.Drawn.Where(d => d.text == name).ElementAt(index).rect;
-		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}", "show");
-	}
+	public static void TapImage(string name, int index = 0) => TapAt(EngineLoop.Drawn.Where(d => d.text == name).ElementAt(index).rect);
 
 	/// <summary>What the game logged while the action ran.</summary>
 	public static string Log(Action action)

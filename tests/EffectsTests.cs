@@ -102,12 +102,16 @@ public class EffectsTests
 	public void TheCurtainGrowsFromAnEdgeToTheFullScreenAndBack(int edge, string strip)
 	{
 		Game.Start();
+		Game.Do("wait 20");
 		Effects.Init_Vorhang(edge, false);
 		Assert.Equal(strip, Effects.rectVorhang.ToString());
-		for (int i = 0; i < 500 && !Effects.vorhang_fertig; i++)
+		int frames = 0;
+		for (; frames < 500 && !Effects.vorhang_fertig; frames++)
 		{
 			EngineLoop.Frame();
 		}
+		// Late in play as early: the curtain moves over many frames.
+		Assert.InRange(frames, 10, 100);
 		Assert.Equal("0,0,480,800", Effects.rectVorhang.ToString());
 		Assert.Contains("fx/vorhang_1", Game.Textures());
 		Effects.Exit_Vorhang();

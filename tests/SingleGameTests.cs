@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +48,36 @@ public class SingleGameTests
 			Assert.All(answers, a => Assert.True(int.Parse(a) >= 0));
 			Assert.Contains(Game.Solution(Game.Task()).ToString(), answers);
 			Game.Answer(right: task % 2 == 0);
+		}
+	}
+
+	[Theory]
+	[InlineData(1, 4)]
+	[InlineData(2, 6)]
+	[InlineData(3, 9)]
+	public void AtEachSkillDivisionsAreExactAndCompletionsSplitTheTopOfTheRange(int skill, int fields)
+	{
+		Game.Start();
+		mathe_game.training = false;
+		mathe_game.curLimit = 6;
+		foreach (int mode in new[] { 4, 5 })
+		{
+			mathe_game.math_mode = mode;
+			Thread first = new Thread(() => mathe_game.Init(skill)) { IsBackground = true };
+			first.Start();
+			Assert.True(first.Join(5000), "the first task's fields never filled");
+			mathe_trainer.modus = 22;
+			for (int task = 1; task <= 10; task++)
+			{
+				Game.Do("show");
+				string[] t = Game.Task().Split(' ');
+				string[] answers = Game.Fields().Select(f => f.text).ToArray();
+				Assert.Equal(fields, answers.Distinct().Count());
+				Assert.All(answers, a => Assert.True(int.Parse(a) >= 0));
+				Assert.Contains(Game.Solution(Game.Task()).ToString(), answers);
+				Assert.Equal(0, mode == 4 ? int.Parse(t[0]) % int.Parse(t[2]) : 0);
+				Game.Answer(right: true);
+			}
 		}
 	}
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,5 +23,31 @@ public class StartTests
 		Assert.Contains("Single game", Game.Labels());
 		Game.Do("key escape");
 		Assert.False(EngineLoop.Running);
+	}
+
+	[Fact]
+	public void TextsAndLayoutsSavedWithWindowsLineEndsAndACommentLineStillGiveTheMenu()
+	{
+		Game.Start();
+		string resources = Path.GetFullPath("001_part/Resources");
+		string copy = Path.Combine(Directory.CreateTempSubdirectory("mathe_trainer").FullName, "001_part", "Resources");
+		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(copy, Path.GetRelativePath(resources, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			if (file.EndsWith(".txt"))
+			{
+				File.WriteAllText(to, (" // saved on Windows\n" + File.ReadAllText(file)).Replace("\n", "\r\n"));
+			}
+			else
+			{
+				File.Copy(file, to);
+			}
+		}
+		Environment.CurrentDirectory = Path.Combine(copy, "..", "..");
+		Game.Start(keepSettings: true);
+		Assert.Equal(new[] { "Single game", "Online game", "Training", "High scores", "Setup", "Quit" }, Game.Labels());
+		Assert.Contains("gui_1/button", Game.Textures());
+		Assert.Contains("fx/wolke", Game.Textures());
 	}
 }

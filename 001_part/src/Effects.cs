@@ -485,9 +485,9 @@ public class Effects : MonoBehaviour {
 		if( vorhang_an == false ) {return;}
 		if( vorhang_fertig == true ) {return;}
 
-		// The lerp factor is the total game time over 20, not a per-frame step; after 20 seconds
-		// of play it reaches 1 and the curtain snaps to the target in one frame.
-		float anteil = Time.time/20;
+		// The lerp factor is a step per frame's time, so the curtain moves alike at any time of
+		// play; at 50 frames a second each step covers a tenth of the way left.
+		float anteil = Time.deltaTime*5;
 
 		float x = Mathf.Lerp(rectVorhang.x,zielVorhang.x ,anteil);
 		float y = Mathf.Lerp(rectVorhang.y,zielVorhang.y ,anteil);

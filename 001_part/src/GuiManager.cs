@@ -77,25 +77,26 @@ public class GuiManager : MonoBehaviour {
                Debug.Log("ERROR: " + gui_pfad + "/" + datei);
                return;
           }
-          string alle = bindata.text;
-          // Splits on '\n' only, so a '\r' from CRLF files remains at the end of the last field of
-          // each line.
+          // The '\r' of files with Windows line ends is dropped, so the last field of a line keeps
+          // only its value.
+          string alle = bindata.text.Replace("\r", "");
           string[] zeilen = alle.Split("\n"[0]);
           t_element = new c_element[zeilen.Length];
           for( int i=0 ; i<zeilen.Length ; i++){
                
+               t_element[i] = new c_element();
+
                string[] t_div = zeilen[i].Split(","[0]);
                string[] t_div1 = t_div[0].Split("_"[0]);
 
-               // Only "//" after the first character skips the line; a line that starts with "//"
-               // is parsed like any other.
+               // Only "//" after the first character skips the line, leaving an empty element; a
+               // line that starts with "//" is parsed like any other.
                if(zeilen[i].IndexOf("//")>0){continue;} // Abbruch, wenn Komentarzeile...
 
                // Width is scaled by scy as well, so the layout keeps its aspect ratio instead of
                // being stretched.
                scx = scy;
 
-               t_element[i] = new c_element();
 
 			switch(t_div1[0]){
 				case  "bgcolor":

@@ -166,9 +166,8 @@ public class Language : MonoBehaviour
         // The file is loaded and split again for every key, so one Init_Language call reads it
         // once per text.
         my_textasset = Resources.Load(lang_pfad) as TextAsset;
-        // Splitting on '\n' only leaves a trailing '\r' on each value if the file has Windows line
-        // endings.
-        String[] mystrings = my_textasset.text.Split("\n"[0]);
+        // The '\r' of files with Windows line ends is dropped, so a value ends with its text.
+        String[] mystrings = my_textasset.text.Replace("\r", "").Split("\n"[0]);
 
 
         for (int s = 0; s < mystrings.Length; s++)

@@ -434,8 +434,8 @@ public class mathe_game : MonoBehaviour
 
     /// <summary>
     /// Builds one task and fills the fields with the right answer plus distinct wrong answers that
-    /// are never negative. Outside training the first draw is always accepted, whatever the range
-    /// checks say.
+    /// are never negative. Outside training the first draw is accepted, whatever the range checks
+    /// say, but for a division, which must come out exact.
     /// </summary>
     private static void Create_Aufgabe()
     {
@@ -809,10 +809,10 @@ public class mathe_game : MonoBehaviour
                 }
                 x = UnityEngine.Random.Range(min_x, max_x + 1);
                 y = UnityEngine.Random.Range(min_y, max_y + 1);
-                // The number to split is always curLimit itself. Only x is random, and y is drawn
-                // but not used.
-                txtAufgabe = curLimit + " = " + x + " + ?";
-                erg_1 = curLimit - x;
+                // The number to split is the top of x's range, curLimit itself in training. Only x
+                // is random, and y is drawn but not used.
+                txtAufgabe = max_x + " = " + x + " + ?";
+                erg_1 = max_x - x;
 
                 akt_loesung = erg_1.ToString();
                
@@ -821,7 +821,7 @@ public class mathe_game : MonoBehaviour
                     ok = true;
                 }
             }
-            if (!training)
+            if (!training && cur_mode != 4)
             {
                 ok = true;
             }
@@ -844,12 +844,12 @@ public class mathe_game : MonoBehaviour
                 switch (cur_mode)
                 {
                     // Here the upper bounds are exclusive, so wrong answers come from a slightly
-                    // smaller range than the task itself.
+                    // smaller range than the task itself; a division's are quotients from 1 to 10.
                     case 1: erg_1 = UnityEngine.Random.Range(min_x, max_x) + UnityEngine.Random.Range(min_y, max_y); break;
                     case 2: erg_1 = UnityEngine.Random.Range(min_x, max_x) - UnityEngine.Random.Range(min_y, max_y); break;
                     case 3: erg_1 = UnityEngine.Random.Range(min_x, max_x) * UnityEngine.Random.Range(min_y, max_y); break;
-                    case 4: erg_1 = UnityEngine.Random.Range(min_x, max_x) / UnityEngine.Random.Range(min_y, max_y); break;
-                    case 5: erg_1 = curLimit - UnityEngine.Random.Range(min_x, max_x); break;
+                    case 4: erg_1 = UnityEngine.Random.Range(1, 11); break;
+                    case 5: erg_1 = max_x - UnityEngine.Random.Range(min_x, max_x); break;
                 }
                 // Duplicates are compared as text against every value already placed, the solution
                 // included, so no two fields show the same number.

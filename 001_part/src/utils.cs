@@ -76,7 +76,7 @@ public class utils : MonoBehaviour {
     string dateiname = "_lang/lang_" + cur_lang;
     // The file is looked up under Resources, for example "_lang/lang_de" for a German system.
     TextAsset fileTA = Resources.Load( dateiname) as TextAsset;
-    string[] datensatz = fileTA.text.Split('\n');
+    string[] datensatz = fileTA.text.Replace("\r", "").Split('\n');
 
     // Jeden Einzeldatensatz herausfiltern...
     for( int i=0; i < datensatz.Length; i++) {

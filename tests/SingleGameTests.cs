@@ -34,6 +34,14 @@ public class SingleGameTests
 		Assert.Contains("Single game", Game.Labels());
 	}
 
+	private static void AssertDistinctNonNegativeFieldsWithTheSolution(int fields)
+	{
+		string[] answers = Game.Fields().Select(f => f.text).ToArray();
+		Assert.Equal(fields, answers.Distinct().Count());
+		Assert.All(answers, a => Assert.True(int.Parse(a) >= 0));
+		Assert.Contains(Game.Solution(Game.Task()).ToString(), answers);
+	}
+
 	[Theory]
 	[InlineData("Easy", 4)]
 	[InlineData("Medium", 6)]
@@ -43,10 +51,7 @@ public class SingleGameTests
 		StartGame(skill);
 		for (int task = 1; task <= 10; task++)
 		{
-			string[] answers = Game.Fields().Select(f => f.text).ToArray();
-			Assert.Equal(fields, answers.Distinct().Count());
-			Assert.All(answers, a => Assert.True(int.Parse(a) >= 0));
-			Assert.Contains(Game.Solution(Game.Task()).ToString(), answers);
+			AssertDistinctNonNegativeFieldsWithTheSolution(fields);
 			Game.Answer(right: task % 2 == 0);
 		}
 	}
@@ -70,12 +75,12 @@ public class SingleGameTests
 			for (int task = 1; task <= 10; task++)
 			{
 				Game.Do("show");
-				string[] t = Game.Task().Split(' ');
-				string[] answers = Game.Fields().Select(f => f.text).ToArray();
-				Assert.Equal(fields, answers.Distinct().Count());
-				Assert.All(answers, a => Assert.True(int.Parse(a) >= 0));
-				Assert.Contains(Game.Solution(Game.Task()).ToString(), answers);
-				Assert.Equal(0, mode == 4 ? int.Parse(t[0]) % int.Parse(t[2]) : 0);
+				AssertDistinctNonNegativeFieldsWithTheSolution(fields);
+				if (mode == 4)
+				{
+					string[] t = Game.Task().Split(' ');
+					Assert.Equal(0, int.Parse(t[0]) % int.Parse(t[2]));
+				}
 				Game.Answer(right: true);
 			}
 		}

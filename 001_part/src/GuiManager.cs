@@ -97,7 +97,6 @@ public class GuiManager : MonoBehaviour {
                // being stretched.
                scx = scy;
 
-
 			switch(t_div1[0]){
 				case  "bgcolor":
 					// Colour channels are 0..255 and divided into Unity's 0..1 range.

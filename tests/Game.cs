@@ -8,14 +8,14 @@ using Xunit;
 
 /// <summary>
 /// Starts the program's own scene (Program.Scene) in a new working folder that links the game's
-/// 001_part, as the start does from the repo root, with settings in memory; then plays commands.
+/// Assets, as the start does from the repo root, with settings in memory; then plays commands.
 /// </summary>
 static class Game
 {
 	private static readonly string repo = FindRepo(AppContext.BaseDirectory);
 
 	private static string FindRepo(string dir) =>
-		Directory.Exists(Path.Combine(dir, "001_part", "Resources")) ? dir : FindRepo(Path.GetDirectoryName(dir));
+		Directory.Exists(Path.Combine(dir, "Assets", "Resources")) ? dir : FindRepo(Path.GetDirectoryName(dir));
 
 	/// <summary>keepSettings: a restart with the settings of the last run.</summary>
 	public static void Start(string lang = "en_US.UTF-8", bool keepSettings = false)
@@ -24,7 +24,7 @@ static class Game
 		{
 			PlayerPrefs.DeleteAll();
 			string dir = Directory.CreateTempSubdirectory("mathe_trainer").FullName;
-			Directory.CreateSymbolicLink(Path.Combine(dir, "001_part"), Path.Combine(repo, "001_part"));
+			Directory.CreateSymbolicLink(Path.Combine(dir, "Assets"), Path.Combine(repo, "Assets"));
 			Environment.CurrentDirectory = dir;
 		}
 		Environment.SetEnvironmentVariable("LANG", lang);

@@ -29,8 +29,8 @@ public class StartTests
 	public void TextsAndLayoutsSavedWithWindowsLineEndsAndACommentLineStillGiveTheMenu()
 	{
 		Game.Start();
-		string resources = Path.GetFullPath("001_part/Resources");
-		string copy = Path.Combine(Directory.CreateTempSubdirectory("mathe_trainer").FullName, "001_part", "Resources");
+		string resources = Path.GetFullPath("Assets/Resources");
+		string copy = Path.Combine(Directory.CreateTempSubdirectory("mathe_trainer").FullName, "Assets", "Resources");
 		foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
 		{
 			string to = Path.Combine(copy, Path.GetRelativePath(resources, file));

@@ -244,8 +244,8 @@ namespace UnityEngine
 	{
 		internal static bool quitting;
 
-		/// <summary>The folder that holds Resources: 001_part under the working directory.</summary>
-		public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "001_part");
+		/// <summary>The folder that holds Resources: Assets under the working directory, as in a Unity project.</summary>
+		public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "Assets");
 
 		/// <summary>From the LANG environment variable: "de…" is German, anything else English.</summary>
 		public static SystemLanguage systemLanguage =>

@@ -61,22 +61,16 @@ public class mathe_trainer : MonoBehaviour
 	{
 		// The layout is designed for a 480x800 reference screen. ScaleX and ScaleY are the factors
 		// that map it to the real screen, e.g. 960x1600 gives 2.0 for both.
-		mathe_trainer.ScaleX = (float)Screen.width / 480f;
-		mathe_trainer.ScaleY = (float)Screen.height / 800f;
-		UnityEngine.Debug.Log(string.Concat(new object[]
-		{
-			"scx: ",
-			mathe_trainer.ScaleX,
-			" scy: ",
-			mathe_trainer.ScaleY
-		}));
-		UnityEngine.Debug.Log(Screen.width.ToString() + "*" + Screen.height);
+		mathe_trainer.ScaleX = Screen.width / 480f;
+		mathe_trainer.ScaleY = Screen.height / 800f;
+		Debug.Log("scx: " + mathe_trainer.ScaleX + " scy: " + mathe_trainer.ScaleY);
+		Debug.Log(Screen.width + "*" + Screen.height);
 		// The font is assigned to the label skin at the start of every OnGUI call.
-		mathe_trainer.my_font = (Resources.Load("fonts/Arial Black") as Font);
+		mathe_trainer.my_font = Resources.Load("fonts/Arial Black") as Font;
 		// The language must be loaded before any screen draws its text.
 		Language.Init_Language();
 		mathe_trainer.avatar_nr = PlayerPrefs.GetInt("avatar_nr", 0);
-		mathe_trainer.bmpAvatar = (Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D);
+		mathe_trainer.bmpAvatar = Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D;
 		mathe_trainer.GuiIndex = PlayerPrefs.GetInt("gui_nr", 1);
 		// The design path is built from the saved index and copied into GuiManager, so that
 		// layouts and images load from the same folder.
@@ -247,37 +241,37 @@ public class mathe_trainer : MonoBehaviour
 		{
 			if (utils.MausRect(GuiManager.GetRect("button_single")))
 			{
-				UnityEngine.Debug.Log("single player");
+				Debug.Log("single player");
 				utils.Init_FX();
 				this.Init_Game_Setup();
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_online")))
 			{
-				UnityEngine.Debug.Log("online game");
+				Debug.Log("online game");
 				utils.Init_FX();
 				this.Init_Online_Game();
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_training")))
 			{
-				UnityEngine.Debug.Log("training");
+				Debug.Log("training");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_highscores")))
 			{
-				UnityEngine.Debug.Log("highscores");
+				Debug.Log("highscores");
 				utils.Init_FX();
 				this.Init_Highscores();
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_setup")))
 			{
-				UnityEngine.Debug.Log("setup");
+				Debug.Log("setup");
 				utils.Init_FX();
 				this.Init_Setup();
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_quit")))
 			{
-				UnityEngine.Debug.Log("quit");
+				Debug.Log("quit");
 				utils.Init_FX();
 				Application.Quit();
 			}
@@ -326,7 +320,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				mathe_trainer.Init_Menu();
 			}
@@ -379,7 +373,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				mathe_trainer.Init_Menu();
 			}
@@ -402,7 +396,7 @@ public class mathe_trainer : MonoBehaviour
 
 	private void Init_Training_Addition()
 	{
-		UnityEngine.Debug.Log("Init_Training_Addition");
+		Debug.Log("Init_Training_Addition");
 		GuiManager.Init_GUI_Config("_tr_addition");
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = 1;
@@ -450,7 +444,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancel");
+				Debug.Log("cancel");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
@@ -465,31 +459,16 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.normal.textColor = Color.black;
 		// "d3" pads the limit to at least three digits, e.g. 7 becomes "007" and 45 becomes "045".
 		// This keeps the hundreds, tens and ones slots each filled with one character.
-		string text = mathe_game.curLimit.ToString("d3");
-		string text2 = text.Substring(0, 1);
-		string text3 = text.Substring(1, 1);
-		string text4 = text.Substring(2, 1);
-		GUI.Label(GuiManager.GetRect("img_100n"), text2);
-		GUI.Label(GuiManager.GetRect("img_10n"), text3);
-		GUI.Label(GuiManager.GetRect("img_1n"), text4);
+		string ziffern = mathe_game.curLimit.ToString("d3");
+		GUI.Label(GuiManager.GetRect("img_100n"), ziffern.Substring(0, 1));
+		GUI.Label(GuiManager.GetRect("img_10n"), ziffern.Substring(1, 1));
+		GUI.Label(GuiManager.GetRect("img_1n"), ziffern.Substring(2, 1));
 		GUI.skin.label.fontSize = (int)(14f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text5 = mathe_game.math_mode_string;
-		text5 = string.Concat(new object[]
-		{
-			text5,
-			"\n",
-			Language.SMALLEST_RESULT,
-			": ",
-			mathe_game.minLimit,
-			"\n",
-			Language.BIGGEST_RESULT,
-			": ",
-			mathe_game.curLimit.ToString()
-		});
-		text5 = text5 + "\n\n" + Language.SET_LIMIT + ":";
-		GUI.Label(GuiManager.GetRect("img_info"), text5);
+		string info = mathe_game.math_mode_string + "\n" + Language.SMALLEST_RESULT + ": " + mathe_game.minLimit + "\n" + Language.BIGGEST_RESULT + ": " + mathe_game.curLimit;
+		info = info + "\n\n" + Language.SET_LIMIT + ":";
+		GUI.Label(GuiManager.GetRect("img_info"), info);
 		GUI.skin.label.fontSize = (int)(40f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
@@ -499,7 +478,7 @@ public class mathe_trainer : MonoBehaviour
 
 	private void Init_Training_Substraction()
 	{
-		UnityEngine.Debug.Log("Init_Training_Substraction");
+		Debug.Log("Init_Training_Substraction");
 		GuiManager.Init_GUI_Config("_tr_substraction");
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = 1;
@@ -543,7 +522,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancel");
+				Debug.Log("cancel");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
@@ -556,31 +535,16 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.fontSize = (int)(60f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text = mathe_game.curLimit.ToString("d3");
-		string text2 = text.Substring(0, 1);
-		string text3 = text.Substring(1, 1);
-		string text4 = text.Substring(2, 1);
-		GUI.Label(GuiManager.GetRect("img_100n"), text2);
-		GUI.Label(GuiManager.GetRect("img_10n"), text3);
-		GUI.Label(GuiManager.GetRect("img_1n"), text4);
+		string ziffern = mathe_game.curLimit.ToString("d3");
+		GUI.Label(GuiManager.GetRect("img_100n"), ziffern.Substring(0, 1));
+		GUI.Label(GuiManager.GetRect("img_10n"), ziffern.Substring(1, 1));
+		GUI.Label(GuiManager.GetRect("img_1n"), ziffern.Substring(2, 1));
 		GUI.skin.label.fontSize = (int)(14f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text5 = mathe_game.math_mode_string;
-		text5 = string.Concat(new object[]
-		{
-			text5,
-			"\n",
-			Language.SMALLEST_NUMBER,
-			": ",
-			mathe_game.minLimit,
-			"\n",
-			Language.LARGEST_NUMBER,
-			": ",
-			mathe_game.curLimit.ToString()
-		});
-		text5 = text5 + "\n\n" + Language.SET_LIMIT + ":";
-		GUI.Label(GuiManager.GetRect("img_info"), text5);
+		string info = mathe_game.math_mode_string + "\n" + Language.SMALLEST_NUMBER + ": " + mathe_game.minLimit + "\n" + Language.LARGEST_NUMBER + ": " + mathe_game.curLimit;
+		info = info + "\n\n" + Language.SET_LIMIT + ":";
+		GUI.Label(GuiManager.GetRect("img_info"), info);
 		GUI.skin.label.fontSize = (int)(40f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
@@ -590,7 +554,7 @@ public class mathe_trainer : MonoBehaviour
 
 	private void Init_Training_Multiplication()
 	{
-		UnityEngine.Debug.Log("Init_Training_Multiplication");
+		Debug.Log("Init_Training_Multiplication");
 		GuiManager.Init_GUI_Config("_tr_multiplication");
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = 1;
@@ -640,7 +604,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancel");
+				Debug.Log("cancel");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
@@ -657,9 +621,8 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.fontSize = (int)(20f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text = mathe_game.math_mode_string;
-		text = text + "\n\n" + Language.SET_MODE + ":";
-		GUI.Label(GuiManager.GetRect("img_info"), text);
+		string info = mathe_game.math_mode_string + "\n\n" + Language.SET_MODE + ":";
+		GUI.Label(GuiManager.GetRect("img_info"), info);
 		GUI.skin.label.fontSize = (int)(40f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
@@ -669,7 +632,7 @@ public class mathe_trainer : MonoBehaviour
 
 	private void Init_Training_Division()
 	{
-		UnityEngine.Debug.Log("Init_Training_Addition");
+		Debug.Log("Init_Training_Addition");
 		GuiManager.Init_GUI_Config("_tr_division");
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = 1;
@@ -689,7 +652,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancel");
+				Debug.Log("cancel");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
@@ -705,8 +668,7 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.fontSize = (int)(30f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text = mathe_game.math_mode_string;
-		GUI.Label(GuiManager.GetRect("img_info"), text);
+		GUI.Label(GuiManager.GetRect("img_info"), mathe_game.math_mode_string);
 		GUI.skin.label.fontSize = (int)(40f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
@@ -716,7 +678,7 @@ public class mathe_trainer : MonoBehaviour
 
 	private void Init_Training_Ergaenzung()
 	{
-		UnityEngine.Debug.Log("Init_Training_Ergaenzung");
+		Debug.Log("Init_Training_Ergaenzung");
 		GuiManager.Init_GUI_Config("_tr_dissection");
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = 1;
@@ -760,7 +722,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancel");
+				Debug.Log("cancel");
 				utils.Init_FX();
 				mathe_trainer.Init_Training();
 			}
@@ -773,21 +735,17 @@ public class mathe_trainer : MonoBehaviour
 		GUI.skin.label.fontSize = (int)(60f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text = mathe_game.curLimit.ToString("d3");
-		string text2 = text.Substring(0, 1);
-		string text3 = text.Substring(1, 1);
-		string text4 = text.Substring(2, 1);
-		GUI.Label(GuiManager.GetRect("img_100n"), text2);
-		GUI.Label(GuiManager.GetRect("img_10n"), text3);
-		GUI.Label(GuiManager.GetRect("img_1n"), text4);
+		string ziffern = mathe_game.curLimit.ToString("d3");
+		GUI.Label(GuiManager.GetRect("img_100n"), ziffern.Substring(0, 1));
+		GUI.Label(GuiManager.GetRect("img_10n"), ziffern.Substring(1, 1));
+		GUI.Label(GuiManager.GetRect("img_1n"), ziffern.Substring(2, 1));
 		GUI.skin.label.fontSize = (int)(20f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
-		string text5 = mathe_game.math_mode_string;
 		// This shows an example task for number completion.
-		text5 = text5 + "\n" + Language.FE + " 10 = 8 + ? ";
-		text5 = text5 + "\n" + Language.SET_LIMIT + ":";
-		GUI.Label(GuiManager.GetRect("img_info"), text5);
+		string info = mathe_game.math_mode_string + "\n" + Language.FE + " 10 = 8 + ? ";
+		info = info + "\n" + Language.SET_LIMIT + ":";
+		GUI.Label(GuiManager.GetRect("img_info"), info);
 		GUI.skin.label.fontSize = (int)(40f * mathe_trainer.ScaleY);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.white;
@@ -801,7 +759,7 @@ public class mathe_trainer : MonoBehaviour
 	/// </summary>
 	private static void Init_Game(int mySkill, bool myTraining, int myMathMode)
 	{
-		UnityEngine.Debug.Log("Init_game() skill: " + mySkill);
+		Debug.Log("Init_game() skill: " + mySkill);
 		werbung.Show_Werbung(true);
 		hiscore.akt_skill = mySkill;
 		mathe_game.training = myTraining;
@@ -834,7 +792,7 @@ public class mathe_trainer : MonoBehaviour
 		{
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				mathe_trainer.Init_Menu();
 			}
@@ -903,10 +861,10 @@ public class mathe_trainer : MonoBehaviour
 				utils.Init_FX();
 				// This is the page count rounded up, e.g. 35 scores at 16 per page gives 2 full
 				// pages plus a remainder, so 3 pages.
-				int num = hiscore.Scores.Length / hiscore.hs_pro_seite;
+				int anzahl_seiten = hiscore.Scores.Length / hiscore.hs_pro_seite;
 				if (hiscore.Scores.Length % hiscore.hs_pro_seite > 0)
 				{
-					num++;
+					anzahl_seiten++;
 				}
 				// Paging left from page 1 wraps to the last page.
 				if (hiscore.hs_akt_seite > 1)
@@ -915,19 +873,19 @@ public class mathe_trainer : MonoBehaviour
 				}
 				else
 				{
-					hiscore.hs_akt_seite = num;
+					hiscore.hs_akt_seite = anzahl_seiten;
 				}
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_right")))
 			{
 				utils.Init_FX();
-				int num2 = hiscore.Scores.Length / hiscore.hs_pro_seite;
+				int anzahl_seiten = hiscore.Scores.Length / hiscore.hs_pro_seite;
 				if (hiscore.Scores.Length % hiscore.hs_pro_seite > 0)
 				{
-					num2++;
+					anzahl_seiten++;
 				}
 				// Paging right from the last page wraps back to page 1.
-				if (hiscore.hs_akt_seite < num2)
+				if (hiscore.hs_akt_seite < anzahl_seiten)
 				{
 					hiscore.hs_akt_seite++;
 				}
@@ -938,7 +896,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				mathe_trainer.Init_Menu();
 			}
@@ -951,8 +909,7 @@ public class mathe_trainer : MonoBehaviour
 		// This horizontal offset centres a column 480 reference units wide, scaled by height
 		// rather than width, so the rows keep their proportions. For example, 1080x1600 gives
 		// ScaleY 2, a column width of 960 and an offset of (1080 - 960) / 2 = 60.
-		float num = ((float)Screen.width - 480f * mathe_trainer.ScaleY) / 2f;
-		float num2 = mathe_trainer.ScaleY;
+		float offset_x = (Screen.width - 480f * mathe_trainer.ScaleY) / 2f;
 		// With no scores, only the level name and the back button are drawn.
 		if (hiscore.Scores != null && hiscore.Scores.Length > 0)
 		{
@@ -961,19 +918,19 @@ public class mathe_trainer : MonoBehaviour
 				// This is the index of the score within the whole table, e.g. page 2, row 1 gives
 				// (2 - 1) * 16 + 0 = 16. The check below stops the last page from reading past the
 				// end of the array.
-				int num3 = (hiscore.hs_akt_seite - 1) * hiscore.hs_pro_seite + (i - 1);
-				if (num3 < hiscore.Scores.Length)
+				int index = (hiscore.hs_akt_seite - 1) * hiscore.hs_pro_seite + (i - 1);
+				if (index < hiscore.Scores.Length)
 				{
 					// Rows are 30 reference units apart, starting at the top of the background
 					// rectangle.
-					int y = (int)(GuiManager.GetRect("img_bg_hiscore").y + (float)((i - 1) * 30) * mathe_trainer.ScaleY);
+					int y = (int)(GuiManager.GetRect("img_bg_hiscore").y + (i - 1) * 30 * mathe_trainer.ScaleY);
 					GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 					// The rank shown is one-based, while the array index is zero-based.
-					GUI.Label(new Rect(30f * num2 + num, (float)y, 60f * num2, 30f * mathe_trainer.ScaleY), (num3 + 1).ToString());
-					GUI.Label(new Rect(70f * num2 + num, (float)y, 210f * num2, 30f * mathe_trainer.ScaleY), hiscore.Scores[num3].name);
-					GUI.Label(new Rect(300f * num2 + num, (float)y, 60f * num2, 30f * mathe_trainer.ScaleY), hiscore.Scores[num3].punkte);
+					GUI.Label(new Rect(30f * mathe_trainer.ScaleY + offset_x, y, 60f * mathe_trainer.ScaleY, 30f * mathe_trainer.ScaleY), (index + 1).ToString());
+					GUI.Label(new Rect(70f * mathe_trainer.ScaleY + offset_x, y, 210f * mathe_trainer.ScaleY, 30f * mathe_trainer.ScaleY), hiscore.Scores[index].name);
+					GUI.Label(new Rect(300f * mathe_trainer.ScaleY + offset_x, y, 60f * mathe_trainer.ScaleY, 30f * mathe_trainer.ScaleY), hiscore.Scores[index].punkte);
 					GUI.skin.label.alignment = TextAnchor.MiddleRight;
-					GUI.Label(new Rect(370f * num2 + num, (float)y, 80f * num2, 30f * mathe_trainer.ScaleY), hiscore.Scores[num3].datum);
+					GUI.Label(new Rect(370f * mathe_trainer.ScaleY + offset_x, y, 80f * mathe_trainer.ScaleY, 30f * mathe_trainer.ScaleY), hiscore.Scores[index].datum);
 				}
 			}
 		}
@@ -1002,7 +959,7 @@ public class mathe_trainer : MonoBehaviour
 		{
 			if (utils.MausRect(GuiManager.GetRect("button_ok")))
 			{
-				UnityEngine.Debug.Log("ok");
+				Debug.Log("ok");
 				utils.Init_FX();
 				// The name is saved so that the next entry screen starts pre-filled with it.
 				PlayerPrefs.SetString("eintrag_name", mathe_trainer.eintrag_name);
@@ -1063,7 +1020,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				mathe_trainer.Init_Menu();
 			}
@@ -1087,8 +1044,8 @@ public class mathe_trainer : MonoBehaviour
 	{
 		GuiManager.Init_GUI_Config("_grafik");
 		werbung.Show_Werbung(true);
-		mathe_trainer.bmpFlag = (Resources.Load("gfx/flag_" + Language.my_lang[Language.sel_lang]) as Texture2D);
-		mathe_trainer.bmpAvatar = (Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D);
+		mathe_trainer.bmpFlag = Resources.Load("gfx/flag_" + Language.my_lang[Language.sel_lang]) as Texture2D;
+		mathe_trainer.bmpAvatar = Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D;
 		mathe_trainer.modus = 52;
 	}
 
@@ -1175,7 +1132,7 @@ public class mathe_trainer : MonoBehaviour
 				// The avatar index wraps within avatar_string and is saved. Start reloads the
 				// profile image from this saved index.
 				PlayerPrefs.SetInt("avatar_nr", mathe_trainer.avatar_nr);
-				mathe_trainer.bmpAvatar = (Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D);
+				mathe_trainer.bmpAvatar = Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D;
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_avatar_right")))
 			{
@@ -1188,11 +1145,11 @@ public class mathe_trainer : MonoBehaviour
 					mathe_trainer.avatar_nr = 0;
 				}
 				PlayerPrefs.SetInt("avatar_nr", mathe_trainer.avatar_nr);
-				mathe_trainer.bmpAvatar = (Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D);
+				mathe_trainer.bmpAvatar = Resources.Load("avatar/" + mathe_trainer.avatar_string[mathe_trainer.avatar_nr] + "/profil") as Texture2D;
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				this.Init_Setup();
 			}
@@ -1220,7 +1177,7 @@ public class mathe_trainer : MonoBehaviour
 		werbung.Show_Werbung(true);
 		// The marker image is loaded from the current design folder, so it is reloaded each time
 		// this screen opens, in case the design has changed.
-		mathe_trainer.bmpSoundMarker = (Resources.Load(mathe_trainer.gui_pfad + "/sound_marker") as Texture2D);
+		mathe_trainer.bmpSoundMarker = Resources.Load(mathe_trainer.gui_pfad + "/sound_marker") as Texture2D;
 		mathe_trainer.modus = 54;
 	}
 
@@ -1242,7 +1199,7 @@ public class mathe_trainer : MonoBehaviour
 			}
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				this.Init_Setup();
 			}
@@ -1283,7 +1240,7 @@ public class mathe_trainer : MonoBehaviour
 		{
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				this.Init_Setup();
 			}
@@ -1306,8 +1263,7 @@ public class mathe_trainer : MonoBehaviour
 		// The credits text is built once when the screen opens, using the current language's
 		// headings.
 		mathe_trainer.txtInfo = Language.IDEA + ":\nMax Beispiel\nErika Muster\n\n";
-		string text = mathe_trainer.txtInfo;
-		mathe_trainer.txtInfo = text + Language.CONSULTATION + ":\nErika Muster\n" + Language.DALLANIX_QUALI + "\n\n";
+		mathe_trainer.txtInfo = mathe_trainer.txtInfo + Language.CONSULTATION + ":\nErika Muster\n" + Language.DALLANIX_QUALI + "\n\n";
 		mathe_trainer.txtInfo = mathe_trainer.txtInfo + Language.PROGRAMMING + ":\nMax Beispiel\nwww.studio.example";
 		mathe_trainer.modus = 58;
 	}
@@ -1318,7 +1274,7 @@ public class mathe_trainer : MonoBehaviour
 		{
 			if (utils.MausRect(GuiManager.GetRect("button_cancel")))
 			{
-				UnityEngine.Debug.Log("cancle");
+				Debug.Log("cancle");
 				utils.Init_FX();
 				this.Init_Setup();
 			}

@@ -395,9 +395,9 @@ public class mathe_game : MonoBehaviour
 
             // The points grow as the answer gets faster: 1000 × the remaining time / antwort_zeit.
             // For example, answering after 5 s of 20 s gives |5−20|·1000/20 = 750.
-            int zz = (int)(Mathf.Abs((Time.time - timerZeitbalken) - antwort_zeit) * 1000 / antwort_zeit);
+            int punkte = (int)(Mathf.Abs((Time.time - timerZeitbalken) - antwort_zeit) * 1000 / antwort_zeit);
 
-            gesamt_punkte += zz;
+            gesamt_punkte += punkte;
         }
         else
         {
@@ -839,7 +839,7 @@ public class mathe_game : MonoBehaviour
             ok = false;
             while (ok == false)
             {
-                bool vergeben = true;
+                bool frei = true;
              
                 switch (cur_mode)
                 {
@@ -857,29 +857,29 @@ public class mathe_game : MonoBehaviour
                 {
                     if (erg_1.ToString() == ergebnisse[k])
                     {
-                        vergeben = false;
+                        frei = false;
                     }
                 }
                 if (training)
                 {
                     if (cur_mode == 1 && erg_1 > curLimit)
                     {
-                        vergeben = false;
+                        frei = false;
                     }
                     if (cur_mode == 4)
                     {
                         if (erg_1 > 10 || erg_1 <= 0)
                         {
-                             vergeben = false;
+                             frei = false;
                         }
                     }
                 }
                 if (erg_1 < 0)
                 {
-                    vergeben = false;
+                    frei = false;
                 }
 
-                if (vergeben)
+                if (frei)
                 {
                     ergebnisse[j] = erg_1.ToString();
                     ok = true;
@@ -902,7 +902,7 @@ public class mathe_game : MonoBehaviour
         for (int j = 0; j < t_feld.Length; j++)
         {
             t_feld[j].rot = UnityEngine.Random.Range(-40, 40);
-            t_feld[j].inhalt = ergebnisse[j].ToString();
+            t_feld[j].inhalt = ergebnisse[j];
             // Three-digit numbers get a smaller font so they fit inside the field.
             if (t_feld[j].inhalt.Length == 3)
             {

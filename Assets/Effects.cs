@@ -205,13 +205,13 @@ public class Effects : MonoBehaviour {
 			t_particle[i].rect.x += t_particle[i].VelocityX * Time.deltaTime;
 			t_particle[i].rect.y += t_particle[i].VelocityY * Time.deltaTime;
 
-			bool x=false;
+			bool bounce=false;
 			if (t_particle[i].Kind == 1) {
-				x = true;
+				bounce = true;
 			}
 
 			if (t_particle[i].Kind == 2) {
-				x = true;
+				bounce = true;
 			}
 
 			
@@ -219,7 +219,7 @@ public class Effects : MonoBehaviour {
 			// Kind 1 and 2 bounce horizontally: a sprite turns round once it is fully off the left
 			// edge (x at -width) or once its left edge reaches the right screen edge, so it drifts
 			// fully out of view before coming back.
-			if (x==true){
+			if (bounce==true){
 				if( t_particle[i].rect.x <= -t_particle[i].rect.width ){
 					t_particle[i].rect.x = -t_particle[i].rect.width;
 					t_particle[i].VelocityX *= -1;

@@ -100,13 +100,13 @@ public class GuiManager : MonoBehaviour {
 			switch(t_div1[0]){
 				case  "bgcolor":
 					// Colour channels are 0..255 and divided into Unity's 0..1 range.
-					int rr = int.Parse(t_div[1]) ;
-					int ll = int.Parse(t_div[2]) ;
-					int tt = int.Parse(t_div[3]) ;
+					int r = int.Parse(t_div[1]) ;
+					int g = int.Parse(t_div[2]) ;
+					int b = int.Parse(t_div[3]) ;
 				
-					Debug.Log("BG RGB: " + rr + " " + ll + " " + tt);
+					Debug.Log("BG RGB: " + r + " " + g + " " + b);
 
-					Camera.main.backgroundColor = new Color(rr/255.0f,ll/255.0f,tt/255.0f);
+					Camera.main.backgroundColor = new Color(r/255.0f,g/255.0f,b/255.0f);
 					break;
 
                     case "button":

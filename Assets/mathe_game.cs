@@ -972,40 +972,38 @@ public class mathe_game : MonoBehaviour
     }
 
     /// <summary>
-    /// Lays out a rows×cols grid over img_game: 2×2 fields for skill 1, 2×3 for skill 2, 3×3 for
-    /// skill 3. The index is j*rows+i, so every slot from 0 to rows*cols−1 gets filled exactly
-    /// once.
+    /// Lays out a cols×rows grid (across × down) over img_game: 2×2 fields for skill 1, 2×3 for
+    /// skill 2, 3×3 for skill 3. The index is j*cols+i, so every slot from 0 to cols*rows−1 gets
+    /// filled exactly once.
     /// </summary>
     private static void Create_Felder()
     {
-        int rows = 2;
         int cols = 2;
+        int rows = 2;
         if (skill == 1)
         {
-            rows = 2;
             cols = 2;
+            rows = 2;
         }
         if (skill == 2)
         {
-            rows = 2;
-            cols = 3;
+            cols = 2;
+            rows = 3;
         }
         if (skill == 3)
         {
-            rows = 3;
             cols = 3;
+            rows = 3;
         }
-        t_feld = new c_feld[rows * cols];
-        // Here rows split the width and cols split the height, so "rows" is really the number of
-        // columns on screen.
-        int width  = (int)(rectGame.width / rows);
-        int height = (int)(rectGame.height / cols);
+        t_feld = new c_feld[cols * rows];
+        int width  = (int)(rectGame.width / cols);
+        int height = (int)(rectGame.height / rows);
         Debug.Log(width + " " + height + " ");
-        for (int i = 0; i < rows; i++)
+        for (int i = 0; i < cols; i++)
         {
-            for (int j = 0; j < cols; j++)
+            for (int j = 0; j < rows; j++)
             {
-                int index = j * rows + i;
+                int index = j * cols + i;
                 t_feld[index] = new c_feld();
                 int x = (int)(rectGame.x + i * width);
                 int y = (int)(rectGame.y + j * height);
